@@ -1,0 +1,491 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class GuitarDropD : MonoBehaviour
+{
+	public Texture Instrument;
+	public Texture Instrument2;
+	
+	public Texture upArrow;
+	public Texture downArrow;
+	
+	public Texture Tuning;
+	public Texture Logo;
+	
+	public AudioClip eGString1;
+	public AudioClip eGString2;
+	public AudioClip eGString3;
+	public AudioClip eGString4;
+	public AudioClip eGString5;
+	public AudioClip eGString6;
+	
+	public AudioSource audioSource;
+	
+	public float startTime = 0.0f;
+	
+	public float duration = 5;
+	
+	public float maximum = 1.0f;
+    public float minimum = 0;
+	
+	public SpriteRenderer bkg;
+	public SpriteRenderer bkg2;
+	public SpriteRenderer bkg3;
+	public SpriteRenderer bkg4;
+	public SpriteRenderer bkg5;
+	public SpriteRenderer bkg6;
+	
+
+	public GUITexture myGUItexture; 
+	
+	public bool LoopString = false;
+	public bool ButtonOff = true;
+	public bool ButtonOn = false;
+	public bool isLooping = false;
+	
+	public bool firstPress = false;
+	public bool firstPressOnce = true;
+	public bool runOnce = true;
+	
+	public int counter = 0;
+	
+	void Awake(){
+		// Adds a fresh source at runtime, replacing any reference set in the Inspector.
+		audioSource = (AudioSource)gameObject.AddComponent("AudioSource");
+		audioSource.loop = true;
+    }
+	
+	void Start()
+    {
+		bkg.color = new Color(1,1,1,0);
+		PlayerPrefs.SetString("LastTunning", "Guitar-DropD");
+    }
+	
+	/// <summary>
+	/// Takes about duration seconds at any frame rate. The loop exits before t reaches 1, so the
+	/// last alpha set stops just short of endLevel.
+	/// </summary>
+	IEnumerator Fade (float startLevel, float endLevel, float duration, SpriteRenderer thisSprite)
+    {
+        float speed = 1.0f/duration;
+
+        for (float t = 0; t < 1.0; t += Time.deltaTime*speed)
+        {
+            float a = Mathf.Lerp(startLevel,endLevel,t);
+			
+			Color tempColor = thisSprite.color;
+			tempColor.a = a;
+			thisSprite.color = tempColor;
+
+            yield return null;
+        }
+    }
+	
+	IEnumerator String1Fade (SpriteRenderer thisSprite)
+    {	
+		// 0.1 s in plus 1.5 s out is about 1.6 s, so a flash ends before the next 4.075 s repeat.
+		yield return StartCoroutine(Fade(0, 1,.1f, thisSprite));
+         yield return StartCoroutine(Fade(1, 0,1.5f, thisSprite));
+    }
+	
+	/// <summary>
+	/// Reschedules itself every 4.075 s until CancelInvoke. It only flashes; the repeated sound
+	/// comes from audioSource.loop, not from this timer.
+	/// </summary>
+	public void invokeString6Animation(){
+        StartCoroutine(String1Fade(bkg6));
+		Invoke("invokeString6Animation", 4.075f);
+    }
+	
+	public void invokeString5Animation(){
+        StartCoroutine(String1Fade(bkg5));
+		Invoke("invokeString5Animation", 4.075f);
+    }
+	
+	public void invokeString4Animation(){
+        StartCoroutine(String1Fade(bkg4));
+		Invoke("invokeString4Animation", 4.075f);
+    }
+	
+	public void invokeString3Animation(){
+        StartCoroutine(String1Fade(bkg3));
+		Invoke("invokeString3Animation", 4.075f);
+    }
+	
+	public void invokeString2Animation(){
+        StartCoroutine(String1Fade(bkg2));
+		Invoke("invokeString2Animation", 4.075f);
+    }
+	
+	public void invokeString1Animation(){
+        StartCoroutine(String1Fade(bkg));
+		Invoke("invokeString1Animation", 4.075f);
+    }
+	
+	void Update()
+	{
+		if (Input.GetKeyDown("escape"))
+        	Application.Quit();
+	}
+	
+	/// <summary>
+	/// The order is reversed. This method plays eGString1, flashes bkg6 and sets counter 1, while
+	/// string1 plays eGString6 with counter 6. Only this method also marks the arrows as started.
+	/// </summary>
+	public void string6(){
+		
+		firstPress = true;
+		runOnce = true;
+		firstPressOnce = false;
+		counter = 1;
+		audioSource.Stop();
+		// This drops every pending Invoke on this component, so only the new string keeps a
+		// repeating flash. Fades that are already running still finish.
+		CancelInvoke();
+		if(LoopString == true){
+			audioSource.loop = true;
+			Invoke("invokeString6Animation", 4.075f);
+		} else {
+			audioSource.loop = false;
+			CancelInvoke();
+		}
+		audioSource.clip = eGString1;
+        audioSource.Play();
+        StartCoroutine(String1Fade(bkg6));
+		
+		
+	}
+	
+	public void string5(){
+		
+		counter = 2;
+		audioSource.Stop();
+		CancelInvoke();
+		if(LoopString == true){
+			audioSource.loop = true;
+			Invoke("invokeString5Animation", 4.075f);
+		} else {
+			audioSource.loop = false;
+			CancelInvoke();
+		}
+		audioSource.clip = eGString2;
+        audioSource.Play();
+		StartCoroutine(String1Fade(bkg5));
+		
+	}
+	
+	public void string4(){
+		
+		counter = 3;
+		audioSource.Stop();
+		CancelInvoke();
+		if(LoopString == true){
+			audioSource.loop = true;
+			Invoke("invokeString4Animation", 4.075f);
+		} else {
+			audioSource.loop = false;
+			CancelInvoke();
+		}
+		audioSource.clip = eGString3;
+        audioSource.Play();
+		StartCoroutine(String1Fade(bkg4));
+	}
+	
+	public void string3(){
+		
+		counter = 4;
+		audioSource.Stop();
+		CancelInvoke();
+		if(LoopString == true){
+			audioSource.loop = true;
+			Invoke("invokeString3Animation", 4.075f);
+		} else {
+			audioSource.loop = false;
+			CancelInvoke();
+		}
+		audioSource.clip = eGString4;
+        audioSource.Play();
+		StartCoroutine(String1Fade(bkg3));
+	}
+	
+	public void string2(){
+		
+		counter = 5;
+		audioSource.Stop();
+		CancelInvoke();
+		if(LoopString == true){
+			audioSource.loop = true;
+			Invoke("invokeString2Animation", 4.075f);
+		} else {
+			audioSource.loop = false;
+			CancelInvoke();
+		}
+		audioSource.clip = eGString5;
+        audioSource.Play();
+		StartCoroutine(String1Fade(bkg2));
+	}
+	
+	public void string1(){
+		
+		counter = 6;
+
+		audioSource.Stop();
+		CancelInvoke();
+		if(LoopString == true){
+			audioSource.loop = true;
+			Invoke("invokeString1Animation", 4.075f);
+		} else {
+			audioSource.loop = false;
+			CancelInvoke();
+		}
+		audioSource.clip = eGString6;
+        audioSource.Play();
+		StartCoroutine(String1Fade(bkg));
+	}
+	
+	/// <summary>
+	/// Unity also calls Reset in the editor when the component is added or reset.
+	/// </summary>
+	public void Reset(){
+		
+		bkg.color = new Color(1,1,1,0);
+	}
+	
+	void  OnGUI(){
+		
+		// The transparent background and negative padding hide the button chrome and let textures
+		// spread 10 px past the content. This edits the shared skin every frame.
+		GUI.backgroundColor = new Color(0, 0, 0, 0);
+		GUI.skin.button.padding.left = -10;
+		GUI.skin.button.padding.right = -10;
+		GUI.skin.button.padding.top = -10;
+		GUI.skin.button.padding.bottom = -10;
+		
+		if (ButtonOff) {
+			if (GUI.Button (new Rect(Screen.width/2 - Screen.width/3 - Screen.width/5.85f,Screen.height - Screen.height + Screen.height/4.5f,Screen.width/4 + Screen.width/30,Screen.height/6 + Screen.height/30),Instrument)) 
+			{
+				// Enabling only flips state. The repeat and the flash begin with the next string
+				// chosen.
+				LoopString = !LoopString;
+				
+				audioSource.Stop();
+				
+				ButtonOn = true;
+				ButtonOff = false;
+				isLooping = true;
+			}
+		}
+		
+		if (ButtonOn) {
+			if (GUI.Button (new Rect(Screen.width/2 - Screen.width/3 - Screen.width/5.85f,Screen.height - Screen.height + Screen.height/4.5f,Screen.width/4 + Screen.width/30,Screen.height/6 + Screen.height/30),Instrument2)) 
+			{
+				LoopString = !LoopString;
+				
+				audioSource.Stop();
+				
+				ButtonOn = false;
+				ButtonOff = true;
+				isLooping = false;
+				
+				CancelInvoke();
+			}
+		}
+		
+		if (GUI.Button (new Rect(Screen.width/2 - Screen.width/5 - Screen.width/6,Screen.height - Screen.height + Screen.height/46,Screen.width/3,Screen.height/5),Tuning)) 
+		{
+				Application.LoadLevel("Options");
+		}
+		
+		
+		if (GUI.Button (new Rect(Screen.width/2 + Screen.width/6,Screen.height - Screen.height + Screen.height/20,Screen.width/3,Screen.height/3),Logo)) 
+		{
+
+		}
+		
+		
+		// This is the third row raised by h/12/4. For h = 1080, 669 - 22 = 647.
+		if (GUI.Button(new Rect(Screen.width/90,Screen.height/2 - (Screen.height/18 - (Screen.height/12*2.1f)) - (Screen.height/12/4),Screen.width/14,Screen.height/10), upArrow, GUIStyle.none))
+		{
+			firstPress = true;
+			runOnce = true;
+			firstPressOnce = false;
+			
+			// Counter starts at 0, so a first up press wraps to 6, which is string1.
+			counter = counter - 1;
+			
+			if (counter < 1) counter = 6;
+			
+			switch (counter) {
+			    case 1:
+					string6();
+					
+			        break;
+			    case 2:
+					string5();
+					
+			        break;
+			    case 3:
+					string4();
+					
+			        break;
+				case 4:
+					string3();
+					
+			        break;
+				case 5:
+					string2();
+					
+			        break;
+				case 6:
+					string1();
+					
+			        break;
+			}
+		}
+		
+		if (GUI.Button(new Rect(Screen.width/90,Screen.height/2 - (Screen.height/18 - (Screen.height/12*3.2f)) + (Screen.height/12/4),Screen.width/14,Screen.height/10), downArrow, GUIStyle.none))
+		{
+			
+			// Runs only once an earlier step has set firstPress. From the starting state it is
+			// skipped, and the block below picks the string.
+			if (firstPress == true) {
+				
+				counter = counter + 1;
+				
+				if (counter > 6) counter = 1;
+				
+				switch (counter) {
+				    case 1:
+						string6();
+						
+				        break;
+				    case 2:
+						string5();
+						
+				        break;
+				    case 3:
+						string4();
+						
+				        break;
+					case 4:
+						string3();
+						
+				        break;
+					case 5:
+						string2();
+						
+				        break;
+					case 6:
+						string1();
+						
+				        break;
+				}
+			}
+
+			if (runOnce == false && counter == 1) {
+				firstPress = true;
+				runOnce = true;
+				firstPressOnce = false;
+				string6();
+			} else {
+				
+				firstPress = true;
+				runOnce = true;
+				
+				// Every path that sets firstPress also leaves firstPressOnce false, so this block
+				// and the one above never both run, and a press moves exactly one string. From
+				// counter 0 the first press lands on 1.
+				if (firstPressOnce == true) {
+					
+					counter = counter + 1;
+					
+					if (counter > 6) counter = 1;
+					
+					switch (counter) {
+					    case 1:
+							string6();
+
+					        break;
+					    case 2:
+							string5();
+
+					        break;
+					    case 3:
+							string4();
+
+					        break;
+						case 4:
+							string3();
+
+					        break;
+						case 5:
+							string2();
+
+					        break;
+						case 6:
+							string1();
+
+					        break;
+					}
+					
+					firstPressOnce = false;
+					
+				}
+				
+			}
+
+		}
+		
+		// Rows sit at h/2 - h/18 + h/12*k, with k from 0 to 5.5 and integer divisions. For h =
+		// 1080 they fall at 480, 572.25, 669, 768, 867 and 975. X scales with height.
+		if (GUI.Button(new Rect(Screen.height/7,Screen.height/2 - (Screen.height/18),Screen.width/4,Screen.height/12), "", GUIStyle.none))
+		{
+
+			string6();
+			
+		}
+		
+		if (GUI.Button(new Rect(Screen.height/7,Screen.height/2 - (Screen.height/18 - (Screen.height/12*1.025f)),Screen.width/4,Screen.height/12), "", GUIStyle.none))
+		{
+
+			string5();
+			
+		}
+		
+		
+		if (GUI.Button(new Rect(Screen.height/7,Screen.height/2 - (Screen.height/18 - (Screen.height/12*2.1f)),Screen.width/4,Screen.height/12), "", GUIStyle.none))
+		{
+	
+			string4();
+			
+		}
+		
+		if (GUI.Button(new Rect(Screen.height/7,Screen.height/2 - (Screen.height/18 - (Screen.height/12*3.2f)),Screen.width/4,Screen.height/12), "", GUIStyle.none))
+		{
+
+			string3();
+			
+		}
+		
+		if (GUI.Button(new Rect(Screen.height/7,Screen.height/2 - (Screen.height/18 - (Screen.height/12*4.3f)),Screen.width/4,Screen.height/12), "", GUIStyle.none))
+		{
+
+			string2();
+			
+		}
+		
+		if (GUI.Button(new Rect(Screen.height/7,Screen.height/2 - (Screen.height/18 - (Screen.height/12*5.5f)),Screen.width/4,Screen.height/12), "", GUIStyle.none))
+		{
+			
+			string1();
+			
+		}
+
+ }
+	
+	public void Main()
+	{
+		
+	}
+}
