@@ -66,7 +66,7 @@ namespace UnityEngine {
 	}
 
 	public class Camera : Component {
-		public float orthographicSize = 5;
+		public float orthographicSize;
 
 		public static Camera main {
 			get { return FindObjectOfType<Camera>(); }
