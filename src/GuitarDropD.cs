@@ -63,8 +63,8 @@ public class GuitarDropD : MonoBehaviour
     }
 	
 	/// <summary>
-	/// Takes about duration seconds at any frame rate. The loop exits before t reaches 1, so the
-	/// last alpha set stops just short of endLevel.
+	/// Takes about duration seconds at any frame rate. The loop exits before t reaches 1, so
+	/// endLevel is set after it.
 	/// </summary>
 	IEnumerator Fade (float startLevel, float endLevel, float duration, SpriteRenderer thisSprite)
     {
@@ -80,6 +80,9 @@ public class GuitarDropD : MonoBehaviour
 
             yield return null;
         }
+		Color endColor = thisSprite.color;
+		endColor.a = endLevel;
+		thisSprite.color = endColor;
     }
 	
 	IEnumerator String1Fade (SpriteRenderer thisSprite)
@@ -249,7 +252,8 @@ public class GuitarDropD : MonoBehaviour
 	/// </summary>
 	public void Reset(){
 		
-		bkg.color = new Color(1,1,1,0);
+		if(bkg != null)
+			bkg.color = new Color(1,1,1,0);
 	}
 	
 	void  OnGUI(){

@@ -65,7 +65,7 @@ public class GuitarHalfStepDown : MonoBehaviour
 	
 	/// <summary>
 	/// Speed is 1/duration, so the fade lasts about duration seconds regardless of frame rate.
-	/// Because the loop ends before t reaches 1, the final alpha is slightly short of endLevel.
+	/// Because the loop ends before t reaches 1, endLevel is set after it.
 	/// </summary>
 	IEnumerator Fade (float startLevel, float endLevel, float duration, SpriteRenderer thisSprite)
     {
@@ -81,6 +81,9 @@ public class GuitarHalfStepDown : MonoBehaviour
 
             yield return null;
         }
+		Color endColor = thisSprite.color;
+		endColor.a = endLevel;
+		thisSprite.color = endColor;
     }
 	
 	IEnumerator String1Fade (SpriteRenderer thisSprite)
@@ -251,7 +254,8 @@ public class GuitarHalfStepDown : MonoBehaviour
 	/// </summary>
 	public void Reset(){
 		
-		bkg.color = new Color(1,1,1,0);
+		if(bkg != null)
+			bkg.color = new Color(1,1,1,0);
 	}
 	
 	void  OnGUI(){

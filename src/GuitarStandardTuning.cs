@@ -61,7 +61,7 @@ public class GuitarStandardTuning : MonoBehaviour {
 		float speed = 1 / duration;
 		float t;
 		// Duration is in seconds. A zero duration gives an infinite speed, so only one frame at
-		// startLevel is written before the loop ends.
+		// startLevel is written before the loop ends and endLevel is set.
 		for(t=0; t<1 ; t +=Time.deltaTime * speed)
 		{
 			var a = Mathf.Lerp(startLevel, endLevel, t);
@@ -70,6 +70,10 @@ public class GuitarStandardTuning : MonoBehaviour {
 			@string.color = color;
 			yield return null;
 		}
+		// The loop ends before t reaches 1, so the end level is set here.
+		var last = @string.color;
+		last.a = endLevel;
+		@string.color = last;
 	}
  	
 	public IEnumerator String1Fade(SpriteRenderer @string){
@@ -222,8 +226,10 @@ public class GuitarStandardTuning : MonoBehaviour {
 	 
 	void Reset()
 	{
-		// Unity calls Reset in the editor when the component is added or reset, not during play.
-		bkg.color = new Color(1f,1f,1f,0);
+		// Unity calls Reset in the editor when the component is added or reset, not during play,
+		// when bkg is not assigned yet.
+		if(bkg != null)
+			bkg.color = new Color(1f,1f,1f,0);
 	}
 	
 	// GUI for tuning entries, loop buttons, options and logo
