@@ -56,7 +56,7 @@ public class GuitarStandardTuning : MonoBehaviour {
 			Application.LoadLevel("GuitarHalfStepDown");
 	}
 	 
-	public IEnumerator Fade(float startLevel, float endLevel, float duration, SpriteRenderer @string)
+	public IEnumerator Fade(float startLevel, float endLevel, float duration, SpriteRenderer thisSprite)
 	{
 		float speed = 1 / duration;
 		float t;
@@ -65,22 +65,22 @@ public class GuitarStandardTuning : MonoBehaviour {
 		for(t=0; t<1 ; t +=Time.deltaTime * speed)
 		{
 			var a = Mathf.Lerp(startLevel, endLevel, t);
-			var color = @string.color;
+			var color = thisSprite.color;
 			color.a = a;
-			@string.color = color;
+			thisSprite.color = color;
 			yield return null;
 		}
 		// The loop ends before t reaches 1, so the end level is set here.
-		var last = @string.color;
+		var last = thisSprite.color;
 		last.a = endLevel;
-		@string.color = last;
+		thisSprite.color = last;
 	}
  	
-	public IEnumerator String1Fade(SpriteRenderer @string){
+	public IEnumerator String1Fade(SpriteRenderer thisSprite){
 		// A 0.1 s fade in and a 1.5 s fade out finish well before the 4.075 s repeat, so flashes
 		// do not overlap.
-		yield return StartCoroutine(Fade(0.0f, 1.0f, .1f, @string));
-       	yield return StartCoroutine(Fade(1.0f, 0.0f, 1.5f, @string));
+		yield return StartCoroutine(Fade(0.0f, 1.0f, .1f, thisSprite));
+       	yield return StartCoroutine(Fade(1.0f, 0.0f, 1.5f, thisSprite));
 	}
     
     /// <summary>
