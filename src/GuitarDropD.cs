@@ -85,7 +85,7 @@ public class GuitarDropD : MonoBehaviour
 		thisSprite.color = endColor;
     }
 	
-	IEnumerator String1Fade (SpriteRenderer thisSprite)
+	IEnumerator Flash (SpriteRenderer thisSprite)
     {	
 		// 0.1 s in plus 1.5 s out is about 1.6 s, so a flash ends before the next 4.075 s repeat.
 		yield return StartCoroutine(Fade(0, 1,.1f, thisSprite));
@@ -97,32 +97,32 @@ public class GuitarDropD : MonoBehaviour
 	/// comes from audioSource.loop, not from this timer.
 	/// </summary>
 	public void invokeString6Animation(){
-        StartCoroutine(String1Fade(bkg6));
+        StartCoroutine(Flash(bkg6));
 		Invoke("invokeString6Animation", 4.075f);
     }
 	
 	public void invokeString5Animation(){
-        StartCoroutine(String1Fade(bkg5));
+        StartCoroutine(Flash(bkg5));
 		Invoke("invokeString5Animation", 4.075f);
     }
 	
 	public void invokeString4Animation(){
-        StartCoroutine(String1Fade(bkg4));
+        StartCoroutine(Flash(bkg4));
 		Invoke("invokeString4Animation", 4.075f);
     }
 	
 	public void invokeString3Animation(){
-        StartCoroutine(String1Fade(bkg3));
+        StartCoroutine(Flash(bkg3));
 		Invoke("invokeString3Animation", 4.075f);
     }
 	
 	public void invokeString2Animation(){
-        StartCoroutine(String1Fade(bkg2));
+        StartCoroutine(Flash(bkg2));
 		Invoke("invokeString2Animation", 4.075f);
     }
 	
 	public void invokeString1Animation(){
-        StartCoroutine(String1Fade(bkg));
+        StartCoroutine(Flash(bkg));
 		Invoke("invokeString1Animation", 4.075f);
     }
 	
@@ -155,7 +155,7 @@ public class GuitarDropD : MonoBehaviour
 		}
 		audioSource.clip = eGString1;
         audioSource.Play();
-        StartCoroutine(String1Fade(bkg6));
+        StartCoroutine(Flash(bkg6));
 		
 		
 	}
@@ -174,7 +174,7 @@ public class GuitarDropD : MonoBehaviour
 		}
 		audioSource.clip = eGString2;
         audioSource.Play();
-		StartCoroutine(String1Fade(bkg5));
+		StartCoroutine(Flash(bkg5));
 		
 	}
 	
@@ -192,7 +192,7 @@ public class GuitarDropD : MonoBehaviour
 		}
 		audioSource.clip = eGString3;
         audioSource.Play();
-		StartCoroutine(String1Fade(bkg4));
+		StartCoroutine(Flash(bkg4));
 	}
 	
 	public void string3(){
@@ -209,7 +209,7 @@ public class GuitarDropD : MonoBehaviour
 		}
 		audioSource.clip = eGString4;
         audioSource.Play();
-		StartCoroutine(String1Fade(bkg3));
+		StartCoroutine(Flash(bkg3));
 	}
 	
 	public void string2(){
@@ -226,7 +226,7 @@ public class GuitarDropD : MonoBehaviour
 		}
 		audioSource.clip = eGString5;
         audioSource.Play();
-		StartCoroutine(String1Fade(bkg2));
+		StartCoroutine(Flash(bkg2));
 	}
 	
 	public void string1(){
@@ -244,7 +244,7 @@ public class GuitarDropD : MonoBehaviour
 		}
 		audioSource.clip = eGString6;
         audioSource.Play();
-		StartCoroutine(String1Fade(bkg));
+		StartCoroutine(Flash(bkg));
 	}
 	
 	/// <summary>

@@ -86,7 +86,7 @@ public class GuitarHalfStepDown : MonoBehaviour
 		thisSprite.color = endColor;
     }
 	
-	IEnumerator String1Fade (SpriteRenderer thisSprite)
+	IEnumerator Flash (SpriteRenderer thisSprite)
     {	
 		// Together these last about 1.6 s, well inside the 4.075 s repeat interval.
 		yield return StartCoroutine(Fade(0, 1,.1f, thisSprite));
@@ -98,32 +98,32 @@ public class GuitarHalfStepDown : MonoBehaviour
 	/// audioSource.loop repeats the sound.
 	/// </summary>
 	public void invokeString6Animation(){
-        StartCoroutine(String1Fade(bkg6));
+        StartCoroutine(Flash(bkg6));
 		Invoke("invokeString6Animation", 4.075f);
     }
 	
 	public void invokeString5Animation(){
-        StartCoroutine(String1Fade(bkg5));
+        StartCoroutine(Flash(bkg5));
 		Invoke("invokeString5Animation", 4.075f);
     }
 	
 	public void invokeString4Animation(){
-        StartCoroutine(String1Fade(bkg4));
+        StartCoroutine(Flash(bkg4));
 		Invoke("invokeString4Animation", 4.075f);
     }
 	
 	public void invokeString3Animation(){
-        StartCoroutine(String1Fade(bkg3));
+        StartCoroutine(Flash(bkg3));
 		Invoke("invokeString3Animation", 4.075f);
     }
 	
 	public void invokeString2Animation(){
-        StartCoroutine(String1Fade(bkg2));
+        StartCoroutine(Flash(bkg2));
 		Invoke("invokeString2Animation", 4.075f);
     }
 	
 	public void invokeString1Animation(){
-        StartCoroutine(String1Fade(bkg));
+        StartCoroutine(Flash(bkg));
 		Invoke("invokeString1Animation", 4.075f);
     }
 	
@@ -157,7 +157,7 @@ public class GuitarHalfStepDown : MonoBehaviour
 		}
 		audioSource.clip = eGString1;
         audioSource.Play();
-        StartCoroutine(String1Fade(bkg6));
+        StartCoroutine(Flash(bkg6));
 		
 		
 	}
@@ -176,7 +176,7 @@ public class GuitarHalfStepDown : MonoBehaviour
 		}
 		audioSource.clip = eGString2;
         audioSource.Play();
-		StartCoroutine(String1Fade(bkg5));
+		StartCoroutine(Flash(bkg5));
 		
 	}
 	
@@ -194,7 +194,7 @@ public class GuitarHalfStepDown : MonoBehaviour
 		}
 		audioSource.clip = eGString3;
         audioSource.Play();
-		StartCoroutine(String1Fade(bkg4));
+		StartCoroutine(Flash(bkg4));
 	}
 	
 	public void string3(){
@@ -211,7 +211,7 @@ public class GuitarHalfStepDown : MonoBehaviour
 		}
 		audioSource.clip = eGString4;
         audioSource.Play();
-		StartCoroutine(String1Fade(bkg3));
+		StartCoroutine(Flash(bkg3));
 	}
 	
 	public void string2(){
@@ -228,7 +228,7 @@ public class GuitarHalfStepDown : MonoBehaviour
 		}
 		audioSource.clip = eGString5;
         audioSource.Play();
-		StartCoroutine(String1Fade(bkg2));
+		StartCoroutine(Flash(bkg2));
 	}
 	
 	public void string1(){
@@ -246,7 +246,7 @@ public class GuitarHalfStepDown : MonoBehaviour
 		}
 		audioSource.clip = eGString6;
         audioSource.Play();
-		StartCoroutine(String1Fade(bkg));
+		StartCoroutine(Flash(bkg));
 	}
 	
 	/// <summary>

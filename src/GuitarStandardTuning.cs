@@ -76,7 +76,7 @@ public class GuitarStandardTuning : MonoBehaviour {
 		thisSprite.color = last;
 	}
  	
-	public IEnumerator String1Fade(SpriteRenderer thisSprite){
+	public IEnumerator Flash(SpriteRenderer thisSprite){
 		// A 0.1 s fade in and a 1.5 s fade out finish well before the 4.075 s repeat, so flashes
 		// do not overlap.
 		yield return StartCoroutine(Fade(0.0f, 1.0f, .1f, thisSprite));
@@ -88,27 +88,27 @@ public class GuitarStandardTuning : MonoBehaviour {
     /// the chain.
     /// </summary>
     void invokeString6Animation(){
-		StartCoroutine(String1Fade(bkg6));
+		StartCoroutine(Flash(bkg6));
     	Invoke("invokeString6Animation", 4.075f);
     }
     void invokeString5Animation(){
-		StartCoroutine(String1Fade(bkg5));
+		StartCoroutine(Flash(bkg5));
     	Invoke("invokeString5Animation", 4.075f);
     }
     void invokeString4Animation(){
-		StartCoroutine(String1Fade(bkg4));
+		StartCoroutine(Flash(bkg4));
     	Invoke("invokeString4Animation", 4.075f);
     }
     void invokeString3Animation(){
-		StartCoroutine(String1Fade(bkg3));
+		StartCoroutine(Flash(bkg3));
     	Invoke("invokeString3Animation", 4.075f);
     }
     void invokeString2Animation(){
-		StartCoroutine(String1Fade(bkg2));
+		StartCoroutine(Flash(bkg2));
     	Invoke("invokeString2Animation", 4.075f);
     }
     void invokeString1Animation(){
-		StartCoroutine(String1Fade(bkg));
+		StartCoroutine(Flash(bkg));
     	Invoke("invokeString1Animation", 4.075f);
     }
  
@@ -141,7 +141,7 @@ public class GuitarStandardTuning : MonoBehaviour {
     			CancelInvoke();
     			}
 		audioSource.clip = eGString1; audioSource.Play();
-		StartCoroutine(String1Fade(bkg6));
+		StartCoroutine(Flash(bkg6));
 	}
 	 
 	public void string5(){
@@ -157,7 +157,7 @@ public class GuitarStandardTuning : MonoBehaviour {
     			CancelInvoke();
     			}
 		audioSource.clip = eGString2; audioSource.Play();
-		StartCoroutine(String1Fade(bkg5));
+		StartCoroutine(Flash(bkg5));
 	}
 	 
 	public void string4(){
@@ -173,7 +173,7 @@ public class GuitarStandardTuning : MonoBehaviour {
     			CancelInvoke();
     			}
 		audioSource.clip = eGString3; audioSource.Play();
-		StartCoroutine(String1Fade(bkg4));
+		StartCoroutine(Flash(bkg4));
 	}
 	 
 	public void string3(){
@@ -189,7 +189,7 @@ public class GuitarStandardTuning : MonoBehaviour {
     			CancelInvoke();
     			}
 		audioSource.clip = eGString4; audioSource.Play();
-		StartCoroutine(String1Fade(bkg3));
+		StartCoroutine(Flash(bkg3));
 	}
 	 
 	public void string2(){
@@ -205,7 +205,7 @@ public class GuitarStandardTuning : MonoBehaviour {
     			CancelInvoke();
     			}
 		audioSource.clip = eGString5; audioSource.Play();
-		StartCoroutine(String1Fade(bkg2));
+		StartCoroutine(Flash(bkg2));
 	}
 	 
 	public void string1(){
@@ -221,7 +221,7 @@ public class GuitarStandardTuning : MonoBehaviour {
     			CancelInvoke();
     			}
 		audioSource.clip = eGString6; audioSource.Play();
-		StartCoroutine(String1Fade(bkg));
+		StartCoroutine(Flash(bkg));
 	}
 	 
 	void Reset()
