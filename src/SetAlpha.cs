@@ -7,11 +7,10 @@ using Boo.Lang;
 public class SetAlpha : MonoBehaviour {
 	public SpriteRenderer setAlpha;
 	public virtual void Start () {
-		int alpha = 0;
 		// Color is a struct, so it is copied, edited and assigned back for the change to take
 		// effect.
 		Color color = setAlpha.color;
-		color.a = alpha;
+		color.a = 0;
 		setAlpha.color = color;
 	}
 	
