@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
-using Boo.Lang;
 
 [Serializable]
 public class NewResize : MonoBehaviour {
