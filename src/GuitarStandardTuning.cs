@@ -47,8 +47,8 @@ public class GuitarStandardTuning : MonoBehaviour {
 	void Start(){
 		// Starts the 6th string highlight transparent until it is flashed.
 		bkg.color = new Color(1f,1f,1f,0);
-		// Recorded before any jump, so this screen is stored as last even when LaunchAtStart opens
-		// another tuning.
+		// Recorded before any jump. When LaunchAtStart opens another tuning, that screen's Start
+		// then stores its own name over this one.
 		PlayerPrefs.SetString ("LastTunning","Guitar-Standard");
 		if(PlayerPrefs.GetString("LaunchAtStart") == "Guitar-DropD")
 			Application.LoadLevel("GuitarDropD");
